@@ -38,7 +38,7 @@ namespace CustomActionWin
         {
             // regsvr32 is started without waiting, and /s hides its dialogs, so a failed
             // registration goes unreported.
-            Process.Start("regsvr32.exe", string.Format("/s \"{0}\\3rd Party\\mmaace.ax\"", GetInstallPath()));
+            Process.Start("regsvr32.exe", string.Format("/s \"{0}\\3rd Party\\mmaace.ax\"", GetInstallPath())).Dispose();
         }
 
         string GetInstallPath()
